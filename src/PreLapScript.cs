@@ -1,0 +1,38 @@
+using System;
+
+public class PreLapScript : UnityEngine.MonoBehaviour
+{
+    [System.NonSerialized]
+    public static bool preLapCleared;
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    /// <summary>
+    /// Set only when P_Collider2 leaves this trigger. It becomes true only if LapScript.lapCleared
+    /// is false.
+    /// </summary>
+    public virtual void OnTriggerExit(UnityEngine.Collider other)
+    {
+        if ((other.name == "P_Collider2"))
+        {
+            if (!LapScript.lapCleared)
+            {
+                preLapCleared = true;
+            }
+            else if (LapScript.lapCleared)
+            {
+                preLapCleared = false;
+            }
+        }
+    }
+
+    public void Main()
+    {
+    }
+}
