@@ -100,7 +100,7 @@ public class DirectionScript : MonoBehaviour {
 			GUI.DrawTexture(new Rect(Screen.width/2, Screen.height/2, 60, 60), aTexture);
 
 		// Restart Driver
-		if (!af.gamePaused && GUI.Button(new Rect(Screen.width-resetTexture.width-20, Screen.height-resetTexture.height/1.8f - 50, resetTexture.width/1.8f, resetTexture.height/1.8f),resetTexture, string.Empty) && resetNow) 
+		if (!GameOverlay.gamePaused && GUI.Button(new Rect(Screen.width-resetTexture.width-20, Screen.height-resetTexture.height/1.8f - 50, resetTexture.width/1.8f, resetTexture.height/1.8f),resetTexture, string.Empty) && resetNow) 
 		{
 			resetNow = false;
 			ResetCar();

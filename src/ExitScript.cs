@@ -17,7 +17,7 @@ public class ExitScript : MonoBehaviour {
 
 		GUI.color = Color.white;
 		// If Pause Button is clicked
-		if(!af.gamePaused && GUI.Button(new Rect(Screen.width - pauseTex.width / 1.8f,Screen.height - pauseTex.height / 1.8f - 50,pauseTex.width / 1.8f, pauseTex.height / 1.8f),pauseTex, string.Empty))
+		if(!GameOverlay.gamePaused && GUI.Button(new Rect(Screen.width - pauseTex.width / 1.8f,Screen.height - pauseTex.height / 1.8f - 50,pauseTex.width / 1.8f, pauseTex.height / 1.8f),pauseTex, string.Empty))
 		{
 			// Full-screen ads are only requested on Android.
 			if(Application.platform == RuntimePlatform.Android)

@@ -585,3 +585,12 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     {
     }
 }
+
+public enum PageMain
+{
+    None,
+    Main,
+    Options,
+    Credits,
+    Exit
+}

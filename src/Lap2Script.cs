@@ -260,14 +260,14 @@ public class Lap2Script : MonoBehaviour {
 	public void OnTriggerEnter(Collider other){
 		// A lap counts only for the player body, facing the right way, after covering more than
 		// 1000 distance, so crossing back and forth on the line does not count extra laps.
-		if(other.name == "P_Main_Body" && !DirectionScript.wrongDirection && PlayerCar_Script.distanceCovered > 1000)
+		if(other.name == "P_Main_Body" && !DirectionScript.wrongDirection && DirectionScript.distanceCovered > 1000)
 			{
 			PlayerPosition.lapCount ++;
 			PreLapScript.preLapCleared = false;
 			HUDScript.lapCountIncrement = true;
 			// Resetting distance requires another full lap of driving before the next trigger
 			// counts.
-			PlayerCar_Script.distanceCovered = 0;
+			DirectionScript.distanceCovered = 0;
 			// Lap count starts at 1, so reaching 4 means three laps are done, matching the "/ 3"
 			// display.
 			if(PlayerPosition.lapCount == 4)
@@ -282,11 +282,11 @@ public class Lap2Script : MonoBehaviour {
 	{
 		// Rival laps are counted on leaving the trigger, by object name.
 		if(other.name == "E1_Main_Body")
-			Opp1AI.lapCount++;
+			Enemy1PositionScript.lapCount++;
 		if(other.name == "E2_Main_Body")
-			Opp2AI.lapCount++;
+			Enemy2PositionScript.lapCount++;
 		if(other.name == "E3_Main_Body")
-			Opp3AI.lapCount++;
+			Enemy3PositionScript.lapCount++;
 	}
 	
 	public void OnGUI(){

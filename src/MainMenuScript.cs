@@ -395,3 +395,5 @@ public void QualityControl()
 	GUI.skin = skin;
 }
 }
+
+public enum Page { Main, Options, Credits, HelpPage }

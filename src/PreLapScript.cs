@@ -14,18 +14,18 @@ public class PreLapScript : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Set only when P_Collider2 leaves this trigger. It becomes true only if LapScript.lapCleared
+    /// Set only when P_Collider2 leaves this trigger. It becomes true only if Lap2Script.lapCleared
     /// is false.
     /// </summary>
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
         if ((other.name == "P_Collider2"))
         {
-            if (!LapScript.lapCleared)
+            if (!Lap2Script.lapCleared)
             {
                 preLapCleared = true;
             }
-            else if (LapScript.lapCleared)
+            else if (Lap2Script.lapCleared)
             {
                 preLapCleared = false;
             }
