@@ -15,6 +15,7 @@ public class Enemy1PositionScript : MonoBehaviour {
 
 
 	public void Start(){
+		lapCount = 1;
 	}
 
 	public void Update(){

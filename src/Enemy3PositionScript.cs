@@ -14,6 +14,7 @@ public class Enemy3PositionScript : MonoBehaviour {
 	private bool lapNow;
 
 	public void Start(){
+		lapCount = 1;
 	}
 
 	public void Update(){

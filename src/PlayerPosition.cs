@@ -23,6 +23,9 @@ public class PlayerPosition : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
+        // The statics outlive a scene load, so each race starts its laps and distance afresh.
+        lapCount = 1;
+        DirectionScript.distanceCovered = 0;
     }
 
     public virtual void Update()

@@ -230,6 +230,24 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ASecondRaceStartsAtLapOneAndFinishesAgain()
+	{
+		Load("KhandalaScene4");
+		Do("exit LapTrigger E1_Main_Body", "hold UpArrow");
+		for (int lap = 0; lap < 3; lap++)
+			DriveLap();
+		Assert.Equal("GameOver1", Engine.scene);
+		Do("release UpArrow", "frames 1", "click Play Again", "frames 1", "click mPlay", "frames 1", "click playButton", "frames 1");
+		Assert.True(Shows("label 1 / 3"));
+		Assert.True(Shows("label 1 / 4"));
+		Assert.Equal(0, DirectionScript.distanceCovered);
+		Do("hold UpArrow");
+		for (int lap = 0; lap < 3; lap++)
+			DriveLap();
+		Assert.Equal("GameOver1", Engine.scene);
+	}
+
+	[Fact]
 	public void AdsAreRequestedOnAndroidOnly()
 	{
 		Load("MainMenu");
