@@ -27,25 +27,29 @@ public class RuleTests
 	{
 		Load("KhandalaScene4");
 		Do("hold UpArrow");
-		DriveTo(30, 33);
+		DriveTo(30, 32);
+		// Under 1000 distance: neither the trigger nor the last waypoint counts.
 		Do("enter LapTrigger P_Main_Body");
-		Place("Player", 39);
-		Do("frames 1");
+		DriveOn(39);
 		Assert.Equal(1, PlayerPosition.lapCount);
-		Place("Player", 31);
-		Do("frames 20");
-		Place("Player", 39);
-		Do("frames 1");
+		DriveOn(31, 39);
 		Assert.Equal(2, PlayerPosition.lapCount);
+		// Over 1000 again, but the last waypoint counts only after waypoint 35 re-arms it.
 		DriveTo(33, 32);
-		Place("Player", 39);
-		Do("frames 1");
+		DriveOn(39);
 		Assert.Equal(2, PlayerPosition.lapCount);
-		Place("Player", 35);
-		Do("frames 1");
-		Place("Player", 39);
-		Do("frames 1");
+		DriveOn(35, 39);
 		Assert.Equal(3, PlayerPosition.lapCount);
+	}
+
+	/// <summary>Puts the player on each waypoint in turn for 20 frames.</summary>
+	private static void DriveOn(params int[] waypoints)
+	{
+		foreach (int waypoint in waypoints)
+		{
+			Place("Player", waypoint);
+			Do("frames 20");
+		}
 	}
 
 	[Fact]

@@ -83,7 +83,7 @@ namespace UnityEngine
 	public class Transform : Component
 	{
 		public Vector3 position;
-		public Quaternion rotation = Quaternion.Euler(0, 0, 0);
+		public Quaternion rotation;
 		internal readonly List<Transform> children = new List<Transform>();
 		private Transform parentTransform;
 
