@@ -162,7 +162,7 @@ public static class Program
 			case "where":
 				GameObject found = Engine.Find(words[1]);
 				Rigidbody body = found.GetComponent(typeof(Rigidbody)) as Rigidbody;
-				Console.WriteLine(found.name + " at " + found.transform.position + " heading " + found.transform.rotation.eulerAngles.y.ToString("F1") + (body != null ? " velocity " + body.velocity : "") + (found.renderer != null ? " material " + found.renderer.material.name : ""));
+				Console.WriteLine(found.name + " at " + found.transform.position + " heading " + found.transform.rotation.eulerAngles.y.ToString("F1") + (body != null ? " velocity " + body.velocity : "") + (found.renderer != null && found.renderer.material != null ? " material " + found.renderer.material.name : ""));
 				break;
 			case "gui":
 				Console.WriteLine("scene " + Engine.scene + ", time " + Time.time.ToString("F2"));

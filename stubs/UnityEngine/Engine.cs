@@ -101,7 +101,7 @@ namespace UnityEngine
 			if (click != null || slide.HasValue)
 				Send("OnGUI");
 			if (click != null)
-				Console.Error.WriteLine("Nothing to press named " + click);
+				Console.WriteLine("Nothing to press named " + click);
 			click = null;
 			slide = null;
 			Send("OnGUI");
