@@ -41,8 +41,10 @@ public static class Program
 			picker.mats = new[] { new Material { name = "carLook0" }, new Material { name = "carLook1" }, new Material { name = "carLook2" } };
 		});
 		Engine.Register("KhandalaScene4", Race);
-		Engine.Register("GameOver", () => Add<GameOverScript>(new GameObject("Results")));
-		Engine.Register("GameOver1", () => Add<GameOverScript>(new GameObject("Results")));
+		// Both results scenes hold the same screen.
+		Action results = () => Add<GameOverScript>(new GameObject("Results"));
+		Engine.Register("GameOver", results);
+		Engine.Register("GameOver1", results);
 	}
 
 	/// <summary>
