@@ -51,9 +51,8 @@ public class DirectionScript : MonoBehaviour {
 		else
 			print("Distance Not covered..." + (gameObject.GetComponent(typeof(CarControl)) as CarControl).getGear());
 		Transform safePos = null;
-		// Only safe points closer than 200 units are considered; if none is, safePos stays null
-		// and the angle below throws.
-		float diff = 200;
+		// Every safe point is considered, so the nearest one is always found however far the car is.
+		float diff = float.MaxValue;
 		Vector3 carPos = transform.position;
 		foreach(Transform ti in safePoints){
 			float curDiff = Vector3.Distance(carPos, ti.position);
@@ -73,9 +72,8 @@ public class DirectionScript : MonoBehaviour {
 	
 	public void ResetCar(){
 		Transform safePos = null;
-		// The search radius here is 150, tighter than the 200 used in Update, so a car between the
-		// two distances finds no point and safePos is null.
-		float diff=150f;
+		// As in Update, the nearest safe point is found however far the car is.
+		float diff=float.MaxValue;
 		Vector3 carPos = transform.position;
 		foreach(Transform ti in safePoints){
 			float curDiff = Vector3.Distance(carPos, ti.position);

@@ -158,6 +158,11 @@ public class JobTests
 		Assert.Equal(Vector3.zero, player.rigidbody.velocity);
 		Do("frames 1");
 		Assert.False(Shows("texture aTexture"));
+		// Far from every safe point: the nearest one still judges the direction and takes the reset.
+		Do("frames 150", "place Player 0 420 270", "frames 1");
+		Assert.True(Shows("texture aTexture"));
+		Do("key R");
+		Assert.Equal(Waypoint(0).position, player.position);
 	}
 
 	[Fact]
