@@ -19,7 +19,6 @@ public class Enemy1PositionScript : MonoBehaviour {
 	}
 
 	public void Update(){
-		Transform lowestWayPoint = null;
 		float diff = 200;
 		Vector3 carPos = transform.position;
 		int j = 0;

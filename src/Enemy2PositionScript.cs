@@ -18,7 +18,6 @@ public class Enemy2PositionScript : MonoBehaviour {
 	}
 
 	public void Update(){
-		Transform lowestWayPoint = null;
 		float diff = 200;
 		Vector3 carPos = transform.position;
 		int j = 0;

@@ -26,7 +26,7 @@ public class Lap2Script : MonoBehaviour {
 	private int playerFactor, opp1Factor, opp2Factor, opp3Factor;
 
 	public void Start(){
-		GUITexture lapTile = Instantiate(lap1) as GUITexture;
+		Instantiate(lap1);
 
 	}
 	

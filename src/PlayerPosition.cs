@@ -30,7 +30,6 @@ public class PlayerPosition : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        UnityEngine.Transform closest = null;
         // Only waypoints closer than 200 units count. If none is that close, waypointCount keeps
         // its old value.
         float distance = 200;
@@ -57,11 +56,11 @@ public class PlayerPosition : UnityEngine.MonoBehaviour
                     lapCount++;
                     if (lapCount == 2)
                     {
-                        UnityEngine.GUITexture clone = ((UnityEngine.GUITexture)UnityEngine.Object.Instantiate(lap2));
+                        UnityEngine.Object.Instantiate(lap2);
                     }
                     else if (lapCount == 3)
                     {
-                        UnityEngine.GUITexture mod3clone = ((UnityEngine.GUITexture)UnityEngine.Object.Instantiate(lap3));
+                        UnityEngine.Object.Instantiate(lap3);
                     }
                     else if (lapCount == 4)
                     {
