@@ -113,7 +113,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Sized once. A later change in screen width does not resize the array.
-        fpsArray = new System.Int32[(int)UnityEngine.Screen.width];
+        fpsArray = new int[UnityEngine.Screen.width];
         UnityEngine.Time.timeScale = 1;
         this.PauseGame();
         this.UnPauseGame();
@@ -159,9 +159,9 @@ public class GameOverlay : UnityEngine.MonoBehaviour
                     mat.SetPass(i);
                     UnityEngine.GL.Begin(UnityEngine.GL.LINES);
                     {
-                        for (int i2 = 0;i2 < (int)fpsArray.Length;i2++)
+                        for (int j = 0;j < fpsArray.Length;j++)
                         {
-                            UnityEngine.GL.Vertex3(i2, fpsArray[i2], gldepth);
+                            UnityEngine.GL.Vertex3(j, fpsArray[j], gldepth);
                         }
                     }
                     UnityEngine.GL.End();
@@ -180,7 +180,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ScrollFPS()
     {
-        for (int i = (1);i < (int)fpsArray.Length;++i)
+        for (int i = (1);i < fpsArray.Length;++i)
         {
             fpsArray[i - 1] = fpsArray[i];
         }

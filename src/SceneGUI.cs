@@ -82,7 +82,7 @@ public class SceneGUI : UnityEngine.MonoBehaviour
                 // Wraps from the first material to the last.
                 index--;
                 if (index < 0)
-                    index = System.Convert.ToInt32(mats.Length) - 1;
+                    index = mats.Length - 1;
                 ga.renderer.material = mats[index];
             }
 
