@@ -41,13 +41,13 @@ public class GameOverScript : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), backTexture);
 
 			//calculation for Time
-			int sec = (int)(Mathf.Floor(playerTime * 100  ) % 100) ;
-			int  t = (int)Mathf.Floor(playerTime);
-			int min = t/60;
-			t = t%60;
+			int hundredths = (int)(Mathf.Floor(playerTime * 100  ) % 100) ;
+			int  seconds = (int)Mathf.Floor(playerTime);
+			int min = seconds/60;
+			seconds = seconds%60;
 			
 			GUI.Label(new Rect(Screen.width/2 - 100, Screen.height/3 + 135, 200, 50), "Time:");
-			GUI.Label(new Rect(Screen.width/2 - 40, Screen.height/3 + 135, 200, 50),  min+":"+t+":"+sec);
+			GUI.Label(new Rect(Screen.width/2 - 40, Screen.height/3 + 135, 200, 50),  min+":"+seconds+":"+hundredths);
 
 			GUI.Label(new Rect(Screen.width/2 - 150, Screen.height/3 + 110, 375, 40), "You have completed the Race!");
 			if(GUI.Button(new Rect (Screen.width/2 - 135, Screen.height/1.8f + 85, 200, 30), "Play Again")){

@@ -60,11 +60,11 @@ public class HUDScript : MonoBehaviour {
 	public void OnGUI(){
 		
 		//elapsedTime
-		int sec = (int)(Mathf.Floor(elapsedTime * 100  ) % 100) ;
+		int hundredths = (int)(Mathf.Floor(elapsedTime * 100  ) % 100) ;
 
-		int  t = (int)Mathf.Floor(elapsedTime);
-		int min = t/60;
-		t = t%60;
+		int  seconds = (int)Mathf.Floor(elapsedTime);
+		int min = seconds/60;
+		seconds = seconds%60;
 		if(newSkin != null)
 			GUI.skin = newSkin;
 		GUI.color = Color.white;
@@ -73,18 +73,18 @@ public class HUDScript : MonoBehaviour {
 		GUI.DrawTexture(new Rect(0, 65, posTex.width,  posTex.height), posTex); 
 		GUI.Label(new Rect(10, 68, 200, 50), "Time ");
 		GUI.DrawTexture(new Rect(0, 65+posTex.height, posTex2.width,  posTex2.height), posTex2);
-		GUI.Label(new Rect(15, 65+posTex.height, 200, 50), min+":"+t+":"+sec);
+		GUI.Label(new Rect(15, 65+posTex.height, 200, 50), min+":"+seconds+":"+hundredths);
 		
 		// Best Lap Time
-		int bestSec = (int)(Mathf.Floor(bestLapTime * 100  ) % 100) ;
+		int bestHundredths = (int)(Mathf.Floor(bestLapTime * 100  ) % 100) ;
 
-		int  bestT = (int)Mathf.Floor(bestLapTime);
-		int bestMin = bestT/60;
-		bestT = bestT%60;
+		int  bestSeconds = (int)Mathf.Floor(bestLapTime);
+		int bestMin = bestSeconds/60;
+		bestSeconds = bestSeconds%60;
 		GUI.DrawTexture(new Rect(0, 65+posTex.height * 2 + 5, posTex.width,  posTex.height), posTex);
 		GUI.Label(new Rect(10, 68+posTex.height * 2 + 5, 200, 50), "Best Time ");
 		GUI.DrawTexture(new Rect(0, 65+posTex.height * 3 + 5, posTex2.width,  posTex2.height), posTex2);
-		GUI.Label(new Rect(15, 65+posTex.height * 3 + 5, 200, 50), bestMin+":"+bestT+":"+bestSec);
+		GUI.Label(new Rect(15, 65+posTex.height * 3 + 5, 200, 50), bestMin+":"+bestSeconds+":"+bestHundredths);
 		
 		
 		GUI.DrawTexture(new Rect(0, 65+posTex.height * 4 + 10, posTex.width,  posTex.height), posTex);
