@@ -149,12 +149,12 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnPostRender()
     {
-        if (showfpsgraph && mat != (null))
+        if (showfpsgraph && mat != null)
         {
             UnityEngine.GL.PushMatrix();
             UnityEngine.GL.LoadPixelMatrix();
             {
-                for (int i = (0);i < mat.passCount;++i)
+                for (int i = 0;i < mat.passCount;++i)
                 {
                     mat.SetPass(i);
                     UnityEngine.GL.Begin(UnityEngine.GL.LINES);
@@ -180,11 +180,11 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ScrollFPS()
     {
-        for (int i = (1);i < fpsArray.Length;++i)
+        for (int i = 1;i < fpsArray.Length;++i)
         {
             fpsArray[i - 1] = fpsArray[i];
         }
-        if ((fps < 1000))
+        if (fps < 1000)
         {
             fpsArray[fpsArray.Length - 1] = (int)fps;
         }
@@ -241,7 +241,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        if (skin != (null))
+        if (skin != null)
         {
             UnityEngine.GUI.skin = skin;
         }
@@ -305,7 +305,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     public virtual void ShowToolbar()
     {
         this.BeginPage(400, 400);
-        if (optionSkin != (null))
+        if (optionSkin != null)
         {
             UnityEngine.GUI.skin = optionSkin;
         }
@@ -353,7 +353,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void ShowBackButton()
     {
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - mBack.width - 50, UnityEngine.Screen.height - mBack.height - 60, mBack.width, mBack.height), mBack, (string.Empty)))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - mBack.width - 50, UnityEngine.Screen.height - mBack.height - 60, mBack.width, mBack.height), mBack, string.Empty))
         {
             currentPage = PageMain.Main;
         }
@@ -362,16 +362,16 @@ public class GameOverlay : UnityEngine.MonoBehaviour
 
     public virtual void ShowDevice()
     {
-        if (optionSkin != (null))
+        if (optionSkin != null)
         {
             UnityEngine.GUI.skin = optionSkin;
         }
-        UnityEngine.GUILayout.Label((("Unity player version ") + UnityEngine.Application.unityVersion));
+        UnityEngine.GUILayout.Label("Unity player version " + UnityEngine.Application.unityVersion);
         // graphicsMemorySize is given in megabytes.
-        UnityEngine.GUILayout.Label(((((((("Graphics: ") + UnityEngine.SystemInfo.graphicsDeviceName) + (" ") + UnityEngine.SystemInfo.graphicsMemorySize) + "MB\n") + UnityEngine.SystemInfo.graphicsDeviceVersion) + ("\n") + UnityEngine.SystemInfo.graphicsDeviceVendor)));
-        UnityEngine.GUILayout.Label((("Shadows: ") + UnityEngine.SystemInfo.supportsShadows));
-        UnityEngine.GUILayout.Label((("Image Effects: ") + UnityEngine.SystemInfo.supportsImageEffects));
-        UnityEngine.GUILayout.Label((("Render Textures: ") + UnityEngine.SystemInfo.supportsRenderTextures));
+        UnityEngine.GUILayout.Label("Graphics: " + UnityEngine.SystemInfo.graphicsDeviceName + " " + UnityEngine.SystemInfo.graphicsMemorySize + "MB\n" + UnityEngine.SystemInfo.graphicsDeviceVersion + "\n" + UnityEngine.SystemInfo.graphicsDeviceVendor);
+        UnityEngine.GUILayout.Label("Shadows: " + UnityEngine.SystemInfo.supportsShadows);
+        UnityEngine.GUILayout.Label("Image Effects: " + UnityEngine.SystemInfo.supportsImageEffects);
+        UnityEngine.GUILayout.Label("Render Textures: " + UnityEngine.SystemInfo.supportsRenderTextures);
         UnityEngine.GUI.skin = skin;
     }
 
@@ -382,7 +382,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
 
     public virtual void QualityControl()
     {
-        if (optionSkin != (null))
+        if (optionSkin != null)
         {
             UnityEngine.GUI.skin = optionSkin;
         }
@@ -406,7 +406,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
 
     public virtual void VolumeControl()
     {
-        if (skin != (null))
+        if (skin != null)
         {
             UnityEngine.GUI.skin = skin;
         }
@@ -444,9 +444,9 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     public virtual void FPSUpdate()
     {
         float time = UnityEngine.Time.smoothDeltaTime;
-        if ((!this.IsGamePaused() && (time != 0)))
+        if (!this.IsGamePaused() && time != 0)
         {
-            fps = (1 / time);
+            fps = 1 / time;
         }
     }
 
@@ -461,17 +461,17 @@ public class GameOverlay : UnityEngine.MonoBehaviour
             UnityEngine.GUI.color = UnityEngine.Color.Lerp(lowFPSColor, highFPSColor, ((fps - lowFPS) / (highFPS - lowFPS)));
             UnityEngine.GUILayout.Label(fpsText);
         }
-        if ((showtris || showvtx))
+        if (showtris || showvtx)
         {
             UnityEngine.GUI.color = statColor;
         }
         if (showtris)
         {
-            UnityEngine.GUILayout.Label((tris + "tri"));
+            UnityEngine.GUILayout.Label(tris + "tri");
         }
         if (showvtx)
         {
-            UnityEngine.GUILayout.Label((verts + "vtx"));
+            UnityEngine.GUILayout.Label(verts + "vtx");
         }
         UnityEngine.GUILayout.EndArea();
     }
@@ -509,24 +509,24 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void PauseMenu()
     {
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mContinue.width / 2 + 105, UnityEngine.Screen.height / 3, mContinue.width/1.4f, mContinue.height/1.4f), mContinue, (string.Empty)))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mContinue.width / 2 + 105, UnityEngine.Screen.height / 3, mContinue.width/1.4f, mContinue.height/1.4f), mContinue, string.Empty))
         {
             this.UnPauseGame();
         }
         
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mRestart.width / 2 + 95, (UnityEngine.Screen.height / 3)+60, mRestart.width / 1.4f, mRestart.height / 1.4f), mRestart, (string.Empty)))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mRestart.width / 2 + 95, (UnityEngine.Screen.height / 3)+60, mRestart.width / 1.4f, mRestart.height / 1.4f), mRestart, string.Empty))
         {
             // Shows the loading screen until the level replaces this scene.
             isLoading = true;
             UnityEngine.Application.LoadLevel("KhandalaScene4");
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mOptions.width / 2 + 85, (UnityEngine.Screen.height / 3) + 120, mOptions.width / 1.4f, mOptions.height / 1.4f), mOptions, (string.Empty)))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mOptions.width / 2 + 85, (UnityEngine.Screen.height / 3) + 120, mOptions.width / 1.4f, mOptions.height / 1.4f), mOptions, string.Empty))
         {
             currentPage = PageMain.Options;
         }
 
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mExit.width / 2 + 75, (UnityEngine.Screen.height / 3) + 180, mExit.width / 1.4f, mExit.height / 1.4f), mExit, (string.Empty)))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - mExit.width / 2 + 75, (UnityEngine.Screen.height / 3) + 180, mExit.width / 1.4f, mExit.height / 1.4f), mExit, string.Empty))
         {
             currentPage = PageMain.Exit;
         }
@@ -555,7 +555,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
             pauseFilter = false;
         currentPage = PageMain.None;
         // start is activated only when the game resumes within the first startTime seconds.
-        if ((this.IsBeginning() && (start != (null))))
+        if (this.IsBeginning() && start != null)
         {
             start.SetActive(true);
         }
@@ -567,7 +567,7 @@ public class GameOverlay : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual bool IsGamePaused()
     {
-        return (UnityEngine.Time.timeScale == 0);
+        return UnityEngine.Time.timeScale == 0;
     }
 
     /// <summary>

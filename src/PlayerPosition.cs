@@ -34,22 +34,22 @@ public class PlayerPosition : UnityEngine.MonoBehaviour
         // its old value.
         float distance = 200;
         UnityEngine.Vector3 position = this.transform.position;
-        for (int i = (0);i < positionPoints.Length;++i)
+        for (int i = 0;i < positionPoints.Length;++i)
         {
             UnityEngine.Transform t = this.positionPoints[i];
             float dist = UnityEngine.Vector3.Distance(position, t.position);
-            if ((dist < distance))
+            if (dist < distance)
             {
                 distance = dist;
                 waypointCount = i;
                 // Reaching waypoint 35 re-arms lap counting after a lap has been counted.
-                if ((waypointCount == 35 && lapNow))
+                if (waypointCount == 35 && lapNow)
                 {
                     lapNow = false;
                 }
                 // A lap counts at the last waypoint only when armed and after more than 1000 units
                 // covered.
-                if ((waypointCount >= (this.positionPoints.Length - 1) && (!lapNow && DirectionScript.distanceCovered > 1000)))
+                if (waypointCount >= this.positionPoints.Length - 1 && !lapNow && DirectionScript.distanceCovered > 1000)
                 {
                     DirectionScript.distanceCovered = 0;
                     HUDScript.lapCountIncrement = true;

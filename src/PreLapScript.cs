@@ -19,7 +19,7 @@ public class PreLapScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
-        if ((other.name == "P_Collider2"))
+        if (other.name == "P_Collider2")
         {
             if (!Lap2Script.lapCleared)
             {

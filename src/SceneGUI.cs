@@ -64,20 +64,20 @@ public class SceneGUI : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        if (skin != (null))
+        if (skin != null)
         {
             UnityEngine.GUI.skin = skin;
         }
         if (!isLoading)
         {
-            if (newSkin != (null))
+            if (newSkin != null)
             {
                 UnityEngine.GUI.skin = newSkin;
             }
             UnityEngine.GUI.color = statColor;
             // The button row sits 180 px above the bottom edge.
             UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(10, UnityEngine.Screen.height - 180, UnityEngine.Screen.width - 10, 300));
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(20, 100, prevButton.width / 1.5f, prevButton.height / 1.5f), prevButton, (string.Empty)))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(20, 100, prevButton.width / 1.5f, prevButton.height / 1.5f), prevButton, string.Empty))
             {
                 // Wraps from the first material to the last.
                 index--;
@@ -86,7 +86,7 @@ public class SceneGUI : UnityEngine.MonoBehaviour
                 ga.renderer.material = mats[index];
             }
 
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - nextButton.width + 50, 100, nextButton.width / 1.5f, nextButton.height / 1.5f), nextButton, (string.Empty)))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - nextButton.width + 50, 100, nextButton.width / 1.5f, nextButton.height / 1.5f), nextButton, string.Empty))
             {
                 index++;
                 // Wraps from the last back to the first. For example, with 3 materials 2 becomes
@@ -95,7 +95,7 @@ public class SceneGUI : UnityEngine.MonoBehaviour
                     index = 0;
                 ga.renderer.material = mats[index];
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - playButton.width / 2 + 10, 100, playButton.width / 1.5f, playButton.height / 1.5f), playButton, (string.Empty)))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - playButton.width / 2 + 10, 100, playButton.width / 1.5f, playButton.height / 1.5f), playButton, string.Empty))
             {
                 // Shows the loading screen until the race scene replaces this one.
                 isLoading = true;
